@@ -57,6 +57,8 @@ public class DialogManager : MonoBehaviour
         // Check if the player presses Enter/Return to skip to the end
         if (isSkippable && Input.GetKeyDown(KeyCode.Return) && !isSkipping)
         {
+            StopAllCoroutines(); // Stop the line being typed so that it doesn't write over the skip
+            isTyping = false;
             StartCoroutine(SkipToEnd());
         }
     }
@@ -130,8 +132,6 @@ public class DialogManager : MonoBehaviour
         // Spreads one second over the lines left; for example 4 remaining lines gives 0.25 s each.
         float timePerLine = 1f / (lines.Length - currentLineIndex); // Total 1 second for all lines
 
-        // Typing is not stopped here, so a typing coroutine already running keeps writing
-        // alongside this loop.
         while (currentLineIndex < lines.Length)
         {
             if (currentLineIndex < lineEvents.Length)
@@ -160,8 +160,8 @@ public class DialogManager : MonoBehaviour
 
     public void ResetDialog()
     {
-        // StopAllCoroutines also ends a running SkipToEnd, leaving isSkipping as it was.
         StopAllCoroutines(); // Stop any ongoing typing coroutine
+        isSkipping = false; // A running SkipToEnd is stopped with it
         if (audioSource.isPlaying)
         {
             audioSource.Stop();
