@@ -1,4 +1,5 @@
-// Stand-in for the Unity engine: logging, quitting, inspector attributes, events and scenes.
+// Stand-in for the Unity engine: logging, quitting, inspector attributes, events and scenes; and
+// for TextMeshPro: its text component.
 using System;
 using System.Collections.Generic;
 using System.Linq;
