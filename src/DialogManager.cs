@@ -17,6 +17,7 @@ public class DialogManager : MonoBehaviour
     private int currentLineIndex = 0;
     private bool isTyping = false;
     private bool isSkipping = false;
+    private bool isFinished = false; // Set once onAllLinesDisplayed has fired, until ResetDialog
     public bool isSkippable = true; // Flag to indicate if skipping is allowed
     public UnityEvent[] lineEvents; // Array of events to invoke for each line
     public UnityEvent onAllLinesDisplayed; // Event to invoke when all lines are displayed
@@ -72,9 +73,10 @@ public class DialogManager : MonoBehaviour
             StartCoroutine(TypeLine(lines[currentLineIndex]));
             currentLineIndex++;
         }
-        else
+        else if (!isFinished)
         {
             // No more lines to display
+            isFinished = true;
             Debug.Log("All lines displayed.");
             onAllLinesDisplayed?.Invoke();
         }
@@ -144,9 +146,12 @@ public class DialogManager : MonoBehaviour
             currentLineIndex++;
         }
 
-        // This invoke is separate from the one in DisplayNextLine, so onAllLinesDisplayed can fire
-        // twice when a click follows the skip.
-        onAllLinesDisplayed?.Invoke();
+        // Shares isFinished with DisplayNextLine, so onAllLinesDisplayed fires once however the end is reached.
+        if (!isFinished)
+        {
+            isFinished = true;
+            onAllLinesDisplayed?.Invoke();
+        }
 
         Debug.Log("Skipped to the end. All lines displayed.");
         isSkipping = false;
@@ -168,6 +173,7 @@ public class DialogManager : MonoBehaviour
         }
 
         currentLineIndex = 0; // Reset the index to the beginning
+        isFinished = false;
         textDisplay.text = ""; // Clear the text display
         DisplayNextLine(); // Display the first line again
         Debug.Log("Dialog reset.");

@@ -66,6 +66,8 @@ public class DialogTests : SceneTest
         Assert.Equal(0, ends);
         Click(dialog);
         Assert.Equal(1, ends);
+        Click(dialog);
+        Assert.Equal(1, ends);
 
         dialog.ResetDialog();
         Assert.Equal("H", dialog.textDisplay.text);
@@ -78,6 +80,9 @@ public class DialogTests : SceneTest
         Assert.Equal("Bye", dialog.textDisplay.text);
         Assert.Equal(1, ends);
         Run(0.5f, Tick);
+        Assert.Equal(2, ends);
+        Click(dialog);
+        Return(dialog);
         Assert.Equal(2, ends);
     }
 
